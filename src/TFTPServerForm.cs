@@ -42,6 +42,7 @@ namespace TFTPServer.GUI
         private volatile bool mChangeState = false;
 
         private bool mIsClose = false;
+        private bool mCancelNextClose = false;
         private const int MAX_ITEMS_IN_LIST = 1024;
         private readonly ManualResetEvent _quitEvent = new ManualResetEvent(false);
         private Thread _serviceChecker;
@@ -238,6 +239,12 @@ namespace TFTPServer.GUI
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
+            if (mCancelNextClose)
+            {
+                mCancelNextClose = false;
+                e.Cancel = true;
+                return;
+            }
             _quitEvent.Set();
             base.OnClosing(e);
         }
@@ -281,6 +288,8 @@ namespace TFTPServer.GUI
                     {
                         startTFTPServerToolStripMenuItem.PerformClick();
                     }
+                    // Kept from the log list, whose type-ahead under Mono throws on the "TFTP ..." lines.
+                    e.Handled = e.Control;
                     break;
 
                 case Keys.F:
@@ -323,6 +332,7 @@ namespace TFTPServer.GUI
                         if (mSettings.ShowInTaskTray)
                         {
                             Hide();
+                            mIsClose = true;
                         }
                         else
                         {
@@ -347,6 +357,8 @@ namespace TFTPServer.GUI
             {
                 Hide();
                 mIsClose = true;
+                // Mono's X11 driver follows SC_CLOSE with a WM_CLOSE of its own; OnClosing cancels it.
+                mCancelNextClose = Type.GetType("Mono.Runtime") != null;
             }
             else
             {
@@ -550,6 +562,7 @@ namespace TFTPServer.GUI
             if (mSettings.ShowInTaskTray)
             {
                 Hide();
+                mIsClose = true;
             }
             else
             {
