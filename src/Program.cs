@@ -9,7 +9,6 @@ namespace TFTPServer.GUI
         private static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new TFTPServerForm());
         }
     }
