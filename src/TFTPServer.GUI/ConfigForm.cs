@@ -16,7 +16,6 @@ namespace TFTPServer.GUI
     public class ConfigForm : Form
     {
         private readonly TFTPSettings mSettings;
-        private readonly bool mIsConnected;
         private readonly NotifyIcon mTrayIcon;
         private ValteMex.Logging.Log mLogger = new ValteMex.Logging.Log();
 
@@ -35,7 +34,6 @@ namespace TFTPServer.GUI
         public ConfigForm(TFTPSettings settings, bool isConnected, NotifyIcon trayIcon, Form owner)
         {
             mSettings = settings;
-            mIsConnected = isConnected;
             mTrayIcon = trayIcon;
             Owner = owner;
             InitializeComponent();
