@@ -484,6 +484,7 @@ namespace TFTPServer.GUI
         private void ClearListBox()
         {
             this.cash.Clear();
+            mCountLogMsg = 0;
             lstLogMsg.Items.Clear();
         }
 
@@ -498,6 +499,7 @@ namespace TFTPServer.GUI
             form.SetLogger(mLogger);
             form.OnRootFolderChanged += TFTPConfigForm_OnRootFolderChanged;
             form.ShowDialog();
+            form.Dispose();
             if (mSettings.UsedNIC != statusBarIP.Tag.ToString())
             {
                 statusBarIP.Tag = mSettings.UsedNIC;
@@ -526,8 +528,9 @@ namespace TFTPServer.GUI
                     }
                     catch (Exception ex)
                     {
+                        bResult = false;
                         if (mLogger.IsDebugEnabled)
-                            AddLogItem(string.Format(TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_MainForm_RestartErrorFormatString, ex.Message));
+                            this.Invoke(new AddLogItemHandler(AddLogItem), string.Format(TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_MainForm_RestartErrorFormatString, ex.Message));
                         mLogger.Warn("RestartTFTPService : " + ex.ToString());
                     }
                     finally

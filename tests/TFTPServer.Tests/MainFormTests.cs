@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using DataStorage;
 using TFTPServer.GUI;
@@ -139,6 +140,39 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
+        public void Job7_FailedRestartIsLoggedOnlyThroughTheWindowsThread()
+        {
+            TFTPServerForm form = OpenForm();
+            Click(form, "startTFTPServerToolStripMenuItem");
+            // A binding edited by hand to no address: the restart's Start throws.
+            new TFTPSettings { RootDir = Root, UsedNIC = "eth0" }.SaveSettings();
+            var debug = (BooleanSwitch)typeof(ValteMex.Logging.Log).GetField("DebugSwitch", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            debug.Enabled = true;
+            try
+            {
+                string logged = string.Format(TFTPServerStrings.TFTPServerGUI_MainForm_RestartErrorFormatString, string.Empty);
+                bool loggedWhileTheWindowsThreadWasBusy = false;
+                var captions = AnswerDialogs(() =>
+                {
+                    Call(form, "RestartTFTPService");
+                    System.Threading.Thread.Sleep(1000);
+                    loggedWhileTheWindowsThreadWasBusy = LogLines(form).Any(line => line.StartsWith(logged));
+                    // The restart-failure box opens on the pool thread and is answered.
+                    WaitFor(() => Application.OpenForms.Count == 2);
+                    WaitFor(() => Application.OpenForms.Count == 1);
+                }, Answer(DialogResult.OK));
+
+                Assert.False(loggedWhileTheWindowsThreadWasBusy);
+                Assert.Equal(new[] { "Error" }, captions);
+                Assert.Contains(LogLines(form), line => line.StartsWith(logged));
+            }
+            finally
+            {
+                debug.Enabled = false;
+            }
+        }
+
+        [Fact]
         public void Job7_EmptyOrMissingFolderIsRefused()
         {
             TFTPServerForm form = OpenForm();
@@ -186,6 +220,15 @@ namespace TFTPServer.Tests
             Assert.Equal(1026, lines.Length);
             Assert.Equal(new[] { "line 1030", "line 6", string.Format(TFTPServerStrings.TFTPServerGUI_MainForm_NotShownMessagesFormatString, 5) },
                 new[] { lines[0], lines[1024], lines[1025] });
+
+            // After a clear, the first overflow again drops only the oldest line and counts from one.
+            Call(form, "ClearListBox");
+            for (int line = 1; line <= 1026; line++)
+            {
+                Call(form, "AddLogItem", "line " + line);
+            }
+            lines = LogLines(form);
+            Assert.Equal(new[] { "line 2", string.Format(TFTPServerStrings.TFTPServerGUI_MainForm_NotShownMessagesFormatString, 1) }, lines.Skip(1024));
         }
 
         [Fact]

@@ -34,7 +34,8 @@ namespace TFTPServer.Tests
 
         public void Dispose()
         {
-            mForms.ForEach(form => form.Dispose());
+            // As closing does, the quit event ends each form's polling thread.
+            mForms.ForEach(form => { Field<ManualResetEvent>(form, "_quitEvent").Set(); form.Dispose(); });
             Instance.Stop();
             Directory.Delete(Root, true);
         }
