@@ -32,7 +32,7 @@ namespace TFTPServer.GUI
 
         private static readonly int WM_SYSCOMMAND = 0x112;
 
-        private readonly List<string> cash = new List<string>();
+        private readonly List<string> cache = new List<string>();
         private string mPictureName = string.Empty;
         private TFTPSettings mSettings;
         private const int mModeAuto = 2;
@@ -214,13 +214,13 @@ namespace TFTPServer.GUI
             {
                 if (!string.IsNullOrEmpty(e.Result))
                 {
-                    var test = JsonConvert.DeserializeObject<Response>(e.Result);
-                    picSWLogo.LoadAsync(test.placements.placement_1.image_url);
+                    var response = JsonConvert.DeserializeObject<Response>(e.Result);
+                    picSWLogo.LoadAsync(response.placements.placement_1.image_url);
                     // The width and height arrive as strings, so a value that is not numeric
                     // throws and is swallowed by the catch below.
-                    picSWLogo.Width = Convert.ToInt32(test.placements.placement_1.width);
-                    picSWLogo.Height = Convert.ToInt32(test.placements.placement_1.height);
-                    AdButlerRedirectUrl = test.placements.placement_1.redirect_url;
+                    picSWLogo.Width = Convert.ToInt32(response.placements.placement_1.width);
+                    picSWLogo.Height = Convert.ToInt32(response.placements.placement_1.height);
+                    AdButlerRedirectUrl = response.placements.placement_1.redirect_url;
                 }
             }
             catch
@@ -293,7 +293,7 @@ namespace TFTPServer.GUI
                     break;
 
                 case Keys.F:
-                    if (e.Control && e.Control)
+                    if (e.Control)
                         if (stopTFTPServerToolStripMenuItem.Enabled)
                         {
                             stopTFTPServerToolStripMenuItem.PerformClick();
@@ -413,10 +413,10 @@ namespace TFTPServer.GUI
                         // Drains the log lines the service has collected since the last poll. They
                         // are forwarded only while the service is running, so anything left over
                         // when it stops is not fetched here.
-                        var arri = Instance.GetLogItems(true);
-                        if (null != arri && 0 < arri.Length)
+                        var logItems = Instance.GetLogItems(true);
+                        if (null != logItems && 0 < logItems.Length)
                         {
-                            this.Invoke(new AddLogItemsDelegate(this.AddLogItems), new object[] { arri });
+                            this.Invoke(new AddLogItemsDelegate(this.AddLogItems), new object[] { logItems });
                         }
                     }
                     else
@@ -457,19 +457,19 @@ namespace TFTPServer.GUI
         /// </summary>
         private void AddLogItemWithoutUpdate(string msg)
         {
-            if (cash.Count > MAX_ITEMS_IN_LIST)
+            if (cache.Count > MAX_ITEMS_IN_LIST)
             {
-                cash.RemoveAt(cash.Count - 1);
+                cache.RemoveAt(cache.Count - 1);
                 // While mCountLogMsg is above zero, the last entry is the previous summary line,
                 // so this second removal drops the oldest real message that sat in front of it.
                 if (mCountLogMsg > 0)
                 {
-                    cash.RemoveAt(cash.Count - 1);
+                    cache.RemoveAt(cache.Count - 1);
                 }
-                cash.Add(string.Format(TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_MainForm_NotShownMessagesFormatString, ++mCountLogMsg));
+                cache.Add(string.Format(TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_MainForm_NotShownMessagesFormatString, ++mCountLogMsg));
             }
 
-            cash.Insert(0, msg);
+            cache.Insert(0, msg);
         }
         /// <summary>
         /// Rebuilds the whole ListBox from the cache, so the cache is the only source of truth.
@@ -478,12 +478,12 @@ namespace TFTPServer.GUI
         private void CommitChangesToListBox()
         {
             lstLogMsg.Items.Clear();
-            lstLogMsg.Items.AddRange(cash.ToArray());
+            lstLogMsg.Items.AddRange(cache.ToArray());
         }
 
         private void ClearListBox()
         {
-            this.cash.Clear();
+            this.cache.Clear();
             mCountLogMsg = 0;
             lstLogMsg.Items.Clear();
         }
@@ -830,10 +830,9 @@ namespace TFTPServer.GUI
         {
             var aboutBox = new ValteMex.Toolset.Forms.AboutBox();
             aboutBox.ToolName = TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_AboutBoxToolNameFree;
-            var asmy = Assembly.GetExecutingAssembly();
             aboutBox.Version = string.Format(
                     TFTPServerStringResources.TFTPServerStrings.TFTPServerGUI_AboutForm_VersionFormatString, 
-                    asmy.GetName().Version.ToString());
+                    Assembly.GetExecutingAssembly().GetName().Version.ToString());
             aboutBox.ShowDialog();
         }
 
