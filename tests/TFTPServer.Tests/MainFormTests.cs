@@ -21,7 +21,7 @@ namespace TFTPServer.Tests
         private static readonly string ProgramFolder = Path.GetDirectoryName(typeof(TFTPServerForm).Assembly.Location);
 
         [Fact]
-        public void Job1_StartShowsMenusAndStatusBar()
+        public void StartShowsMenusAndStatusBar()
         {
             TFTPServerForm form = OpenForm();
 
@@ -31,7 +31,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job1_SeveralLanguagesBringTheLanguagePrompt()
+        public void SeveralLanguagesBringTheLanguagePrompt()
         {
             string satellite = Path.Combine(ProgramFolder, "de");
             Directory.CreateDirectory(satellite);
@@ -47,7 +47,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job2_6_CtrlTStartsAndCtrlFStopsTheService()
+        public void CtrlTStartsAndCtrlFStopsTheService()
         {
             TFTPServerForm form = OpenForm();
 
@@ -64,7 +64,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job2_BusyPortNamesItsProcessAndTheStartFails()
+        public void BusyPortNamesItsProcessAndTheStartFails()
         {
             TFTPServerForm form = OpenForm();
             using (new UdpClient(new IPEndPoint(IPAddress.Loopback, 69)))
@@ -80,7 +80,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job3_DownloadsArriveWholeAndAreLogged()
+        public void DownloadsArriveWholeAndAreLogged()
         {
             TFTPServerForm form = OpenForm();
             var random = new Random(3);
@@ -99,7 +99,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job4_UploadArrivesWholeAndIsLogged()
+        public void UploadArrivesWholeAndIsLogged()
         {
             TFTPServerForm form = OpenForm();
             byte[] content = new byte[700];
@@ -113,7 +113,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job7_ConfigureSavesFolderBindingAndTrayAndRestartsTheService()
+        public void ConfigureSavesFolderBindingAndTrayAndRestartsTheService()
         {
             TFTPServerForm form = OpenForm();
             string newRoot = Path.Combine(Root, "new");
@@ -140,7 +140,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job7_FailedRestartIsLoggedOnlyThroughTheWindowsThread()
+        public void FailedRestartIsLoggedOnlyThroughTheWindowsThread()
         {
             TFTPServerForm form = OpenForm();
             Click(form, "startTFTPServerToolStripMenuItem");
@@ -173,7 +173,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job7_EmptyOrMissingFolderIsRefused()
+        public void EmptyOrMissingFolderIsRefused()
         {
             TFTPServerForm form = OpenForm();
             foreach (string folder in new[] { string.Empty, Path.Combine(Root, "missing") })
@@ -195,7 +195,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job8_ClearLogOnlyOnYes()
+        public void ClearLogOnlyOnYes()
         {
             TFTPServerForm form = OpenForm();
             Call(form, "AddLogItem", "a line");
@@ -208,7 +208,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job9_LongLogDropsTheOldestAndCountsThem()
+        public void LongLogDropsTheOldestAndCountsThem()
         {
             TFTPServerForm form = OpenForm();
             for (int line = 1; line <= 1030; line++)
@@ -232,7 +232,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job10_HideToTrayAndRestore()
+        public void HideToTrayAndRestore()
         {
             TFTPServerForm form = OpenForm();
 
@@ -255,7 +255,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job11_ExitMenuCtrlXAndTrayExitEndTheProgram()
+        public void ExitMenuCtrlXAndTrayExitEndTheProgram()
         {
             foreach (Action<Form> exit in new Action<Form>[] { form => Click(form, "exitToolStripMenuItem"), form => PressKey(form, Keys.Control | Keys.X), form => Click(form, "exitToolStripMenuItem1") })
             {
@@ -268,7 +268,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job12_ToolStartsWhenInstalledElseOpensItsPage()
+        public void ToolStartsWhenInstalledElseOpensItsPage()
         {
             TFTPServerForm form = OpenForm();
             string opened = Environment.GetEnvironmentVariable("XDG_OPEN_LOG");
@@ -291,7 +291,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job13_HelpAndF1OpenTheLocalHelpPage()
+        public void HelpAndF1OpenTheLocalHelpPage()
         {
             TFTPServerForm form = OpenForm();
             string opened = Environment.GetEnvironmentVariable("XDG_OPEN_LOG");
@@ -306,7 +306,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job15_AboutShowsToolNameAndVersion()
+        public void AboutShowsToolNameAndVersion()
         {
             TFTPServerForm form = OpenForm();
             string[] shown = null;
@@ -322,7 +322,7 @@ namespace TFTPServer.Tests
         }
 
         [Fact]
-        public void Job16_BannerShowsTheFetchedAdElseKeepsTheLogo()
+        public void BannerShowsTheFetchedAdElseKeepsTheLogo()
         {
             IWebProxy previous = WebRequest.DefaultWebProxy;
             var freePort = new TcpListener(IPAddress.Loopback, 0);

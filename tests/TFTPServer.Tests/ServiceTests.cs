@@ -8,7 +8,7 @@ namespace TFTPServer.Tests
     public class ServiceTests : TestBase
     {
         [Fact]
-        public void Job5_MissingFileAndNameOutsideTheRootGetErrorsAndServingGoesOn()
+        public void MissingFileAndNameOutsideTheRootGetErrorsAndServingGoesOn()
         {
             File.WriteAllText(Path.Combine(Root, "ok.txt"), "still serving");
             Assert.True(Instance.Start());
