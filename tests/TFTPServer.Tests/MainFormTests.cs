@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using DataStorage;
 using TFTPServer.GUI;
@@ -146,7 +145,7 @@ namespace TFTPServer.Tests
             Click(form, "startTFTPServerToolStripMenuItem");
             // A binding edited by hand to no address: the restart's Start throws.
             new TFTPSettings { RootDir = Root, UsedNIC = "eth0" }.SaveSettings();
-            var debug = (BooleanSwitch)typeof(ValteMex.Logging.Log).GetField("DebugSwitch", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var debug = Field<BooleanSwitch>(new ValteMex.Logging.Log(), "DebugSwitch");
             debug.Enabled = true;
             try
             {
